@@ -14,7 +14,9 @@ namespace FSXToAndroid
             grid[index] = value;
             string file = Path.GetTempFileName();
             File.WriteAllBytes(file, grid);
-            return new AltitudeCorrection(file);
+            AltitudeCorrection correction = new AltitudeCorrection(file);
+            File.Delete(file);
+            return correction;
         }
 
         [Fact]
