@@ -52,7 +52,7 @@ namespace FSXToAndroid
             double altitude = 0;
 
             //index showing at right geoid height in file geo15.dat
-            int m;
+            int index;
 
             // Out-of-range coordinates return 0 instead of throwing.
             if (latitude > 90 || latitude < -90 || longitude > 180 || longitude < -180)
@@ -62,22 +62,22 @@ namespace FSXToAndroid
                 // Grid of quarter-degree cells, 1440 per row, rows start at latitude 90. Example:
                 // latitude 45.3, longitude 10.1 gives row 178, column 40, index 178*1440+40 =
                 // 256360.
-                m = (int)(Math.Truncate((90 - latitude) * 4) * 1440);
+                index = (int)(Math.Truncate((90 - latitude) * 4) * 1440);
                 if (longitude < 0)
                     longitude += 360;
-                m += (int)(Math.Truncate(longitude * 4));
+                index += (int)(Math.Truncate(longitude * 4));
 
                 // 1038240 is 721 rows of 1440, so latitude -90 is the last row; a shorter file can
                 // still throw here.
-                if (m < 0 || m >= 1038240)
+                if (index < 0 || index >= 1038240)
                     altitude = 0;
                 else if (onlyOrthometricHeight)
-                    altitude = alt_sbyte[m] * (-1);
+                    altitude = alt_sbyte[index] * (-1);
                 else
                 {
                     // Correction is off unless CorrectionON_OFF has been set to true.
                     if (correctionON_OFF)
-                        altitude = Math.Round((altitudeWGS84 + alt_sbyte[m]), 1);
+                        altitude = Math.Round((altitudeWGS84 + alt_sbyte[index]), 1);
                     if (!correctionON_OFF)
                         altitude = Math.Round(altitudeWGS84, 1);
                 }
